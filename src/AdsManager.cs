@@ -39,7 +39,7 @@ public class AdsManager : MonoBehaviour
     private string freeCoinsTimeString = "freeCoinsTime";
     /// <summary>
     /// Reward cooldown; with hours and minutes at 0, the next reward is 300 seconds after the
-    /// stored time.
+    /// last one.
     /// </summary>
     private int _timerMaxSeconds = 300;  // five minute cooldown
     private int _timerMaxHours = 0;
@@ -69,6 +69,7 @@ public class AdsManager : MonoBehaviour
         {
             PlayerPrefs.SetString(freeCoinsTimeString, DateTime.Now.Ticks.ToString());
         }
+        this.FreeCoinsTime = new DateTime(Convert.ToInt64(PlayerPrefs.GetString(freeCoinsTimeString)));
 
     }
     void Start()
@@ -266,9 +267,8 @@ public class AdsManager : MonoBehaviour
         // Counts toward the daily cap of 3.
         PlayerPrefs.SetInt(addMoneyByGG, PlayerPrefs.GetInt(addMoneyByGG) + 1);
         Toast("签到成功额外赠送5000钞票!");
-        // The next allowed time is the stored time plus 300 seconds, not now plus 300; if the
-        // stored time is old, the button can be ready again at once.
-        this.FreeCoinsTime = new DateTime(Convert.ToInt64(PlayerPrefs.GetString(freeCoinsTimeString, DateTime.Now.Ticks.ToString()))).AddHours(this._timerMaxHours).AddMinutes(this._timerMaxMinutes).AddSeconds(this._timerMaxSeconds);
+        // The next allowed time is now plus the cooldown.
+        this.FreeCoinsTime = DateTime.Now.AddHours(this._timerMaxHours).AddMinutes(this._timerMaxMinutes).AddSeconds(this._timerMaxSeconds);
         print(DateTime.Now.Ticks.ToString());
         PlayerPrefs.SetString(freeCoinsTimeString, this.FreeCoinsTime.Ticks.ToString());
     }
