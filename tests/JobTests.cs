@@ -101,6 +101,7 @@ public class JobTests : Scene
         Assert.True(rewardButton.GetComponent<Animator>().enabled);
         Assert.True(coinsButton.interactable);
 
+        AdEvent.ShopOpenEvent(); // the interstitial throttle now holds; the click is not held by it
         rewardButton.onClick.Invoke();
         Assert.Equal("完整观看视频广告可获得免费钞票奖励", Activity.Toasts[0]);
         Assert.Equal(1, Asked("showVideo"));

@@ -82,17 +82,6 @@ public class RuleTests : Scene
     }
 
     [Fact]
-    public void RewardClickIsNotThrottled()
-    {
-        Play("1");
-        Engine.Frame(0.1f);
-        AdEvent.ShopOpenEvent();
-        rewardButton.onClick.Invoke();
-        Assert.Equal(1, Asked("showVideo"));
-        Assert.Equal("完整观看视频广告可获得免费钞票奖励", Activity.Toasts[0]);
-    }
-
-    [Fact]
     public void CooldownCountsFromTheRewardAndSurvivesARestart()
     {
         PlayerPrefs.SetString("freeCoinsTime", DateTime.Now.AddHours(-1).Ticks.ToString());

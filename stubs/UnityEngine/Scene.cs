@@ -40,7 +40,7 @@ namespace UnityEngine
 
         public bool activeSelf { get; private set; } = true;
 
-        public GameObject(string name = "New Game Object")
+        public GameObject(string name)
         {
             this.name = name;
             transform.gameObject = this;
