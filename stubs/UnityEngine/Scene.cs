@@ -108,15 +108,10 @@ namespace UnityEngine
     public class Transform : Component
     {
         readonly List<Transform> children = new List<Transform>();
-        Transform parent;
 
         public Transform GetChild(int index) => children[index];
 
-        public void SetParent(Transform p)
-        {
-            parent?.children.Remove(this);
-            parent = p;
-            p?.children.Add(this);
-        }
+        // Lays a new child out under p; nothing here moves a child twice.
+        public void SetParent(Transform p) => p.children.Add(this);
     }
 }
