@@ -331,16 +331,16 @@ public class AdsManager : MonoBehaviour
     IEnumerator isggShow60()
     {
         print("--------111-------");
-        int x = 0;
+        int seconds = 0;
         if (ggType == 1)
         {
-            x = 60;
+            seconds = 60;
         }
         else if (ggType==2)
         {
-            x = 10;
+            seconds = 10;
         }
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(seconds);
         isGGShow = true;
     }
     public void InterstitialPlay(int ggTP=0)
@@ -363,7 +363,8 @@ public class AdsManager : MonoBehaviour
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         // ggtp is set as a static field on the activity before showad, which reads it.
         jo.SetStatic<int>("ggtp",ggTP);
-        jo.Call("showad");        }
+        jo.Call("showad");
+    }
 
     private void clickGGByToast(int id)
     {
