@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// One short test a job of ../shared/jobs.md.
+// One short test for each thing the scripts offer.
 public class JobTests : Scene
 {
     [Fact]
